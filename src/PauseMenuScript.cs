@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+
+public class PauseMenuScript : MonoBehaviour{
+	
+    public PauseMenuScript()
+    {
+    }
+
+
+    // Use this for initialization
+    void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	//Resume Button Click
+	public void resumeGame(){
+		// Time scale must be restored to 1 here, or the match stays frozen after the panel hides.
+		Time.timeScale = 1;
+		gameObject.SetActive(false);
+	}
+	
+	//Main Menu Button Click
+	public void goToMainMenu() {
+        Application.LoadLevel("SCENE1_Main_Menu");
+
+    }
+	
+	//Restart Button Click
+	public void restartGame() {
+        Time.timeScale = 0f;
+        Application.LoadLevel("SCENE4_Football_Match");
+    }
+	
+	//Exit Button Click
+	public void exitGame(){
+		AdManager.Instance.ShowVideoOnExit();
+	}
+
+    public void showPauseMenu(string name) {
+        AdManager.Instance.ShowVideo();
+        // Setting it to 0 freezes time-scaled movement while the panel is open.
+        Time.timeScale = 0;
+        gameObject.SetActive(true);
+    }
+}
