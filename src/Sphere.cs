@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The ball. Pass_Script sets pressiPhonePassButton while the pass button is pressed.
+/// </summary>
+public class Sphere : MonoBehaviour
+{
+    public bool pressiPhonePassButton;
+}
