@@ -80,7 +80,15 @@ public class AdManager : MonoBehaviour{
 	}
 	public void ShowVideoOnExit()
 	{
-		Application.Quit();
+		isExitPressed = true;
+		if (Admob.Instance().isInterstitialReady())
+		{
+			Admob.Instance().showInterstitial();
+		}
+		else
+		{
+			Application.Quit();
+		}
 	}
 	public void loadVideo()
 	{

@@ -66,15 +66,19 @@ public class MainMenuScript : MonoBehaviour {
 	}
 
 	public void SoundTurnOn(){
+		PlayerPrefs.SetInt("sound", 1);
 	}
 
 	public void SoundTurnOff(){
+		PlayerPrefs.SetInt("sound", 0);
 	}
 
 	public void MusicTurnOn(){
+		PlayerPrefs.SetInt("background", 1);
 	}
 
 	public void MusicTurnOff(){
+		PlayerPrefs.SetInt("background", 0);
 	}
 
 	//Call this method in Exit Game Button Click

@@ -28,13 +28,14 @@ public class PauseMenuScript : MonoBehaviour{
 	
 	//Main Menu Button Click
 	public void goToMainMenu() {
+        Time.timeScale = 1;
         Application.LoadLevel("SCENE1_Main_Menu");
 
     }
 	
 	//Restart Button Click
 	public void restartGame() {
-        Time.timeScale = 0f;
+        Time.timeScale = 1;
         Application.LoadLevel("SCENE4_Football_Match");
     }
 	

@@ -109,6 +109,23 @@ public class GameTests
     }
 
     [Fact]
+    public void MusicAndSoundButtons_StoreTheSettingAndTheMusicFollows()
+    {
+        Assert.Contains("music=off panels= flags= banners=defaultBanner@TOP_RIGHT prefs: background=0 sound=1", Game.Run("click MainMenuScript.MusicTurnOff"));
+        Assert.Contains("music=on panels= flags= banners=defaultBanner@TOP_RIGHT prefs: background=1 sound=1", Game.Run("click MainMenuScript.MusicTurnOn"));
+        Assert.Contains("prefs: background=1 sound=0", Game.Run("click MainMenuScript.SoundTurnOff"));
+        Assert.Contains("prefs: background=1 sound=1", Game.Run("click MainMenuScript.SoundTurnOn"));
+    }
+
+    [Fact]
+    public void Exit_ShowsTheExitAdThenQuits()
+    {
+        Game.Run("click MainMenuScript.exitGame");
+        Assert.EndsWith("interstitial ad shown\nquit\n", output.ToString().Replace("\r", ""));
+        Assert.True(Application.hasQuit);
+    }
+
+    [Fact]
     public void Play_OpensTheTeamPicker()
     {
         Assert.StartsWith("SCENE2_Select_Player", Game.Run("click MainMenuScript.launchGame"));
@@ -207,6 +224,11 @@ public class GameTests
         Assert.Contains("timeScale=0 music=on panels=PauseMenu ", status);
         Assert.Equal(2, AdsShown());
         Assert.Contains("timeScale=1 music=on panels= ", Game.Run("click PauseMenuScript.resumeGame"));
+        Game.Run("click PauseMenuScript.showPauseMenu abc");
+        Assert.StartsWith("SCENE4_Football_Match timeScale=1 music=on panels= ", Game.Run("click PauseMenuScript.restartGame"));
+        Game.Run("click PauseMenuScript.showPauseMenu abc");
+        Assert.StartsWith("SCENE1_Main_Menu timeScale=1", Game.Run("click PauseMenuScript.goToMainMenu"));
+        ToMatch();
         Game.Run("click PauseMenuScript.exitGame");
         Assert.True(Application.hasQuit);
     }
