@@ -36,7 +36,7 @@ namespace UnityEngine
         {
             if (activeSelf == value) return;
             activeSelf = value;
-            if (value) foreach (var script in components.OfType<MonoBehaviour>().ToList()) script.Enable();
+            if (value) foreach (var script in Scripts()) script.Enable();
         }
 
         public T AddComponent<T>() where T : Component, new()
