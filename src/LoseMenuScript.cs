@@ -47,7 +47,8 @@ public class LoseMenuScript : MonoBehaviour
 	
 	public void showPauseMenu(string name)
 	{
-		savedTimeScale = Time.timeScale;
+		if(!gameObject.activeSelf)
+			savedTimeScale = Time.timeScale;
 		Time.timeScale = 0f;
 		gameObject.SetActive(true);
 	}

@@ -50,9 +50,10 @@ public class WinMenuScript : MonoBehaviour
     public void showPauseMenu(string name)
     {
         AdManager.Instance.ShowVideo();
-        // Stored before zeroing so the resume buttons bring back the earlier speed. If they run
-        // before any pause, the stored value is 0 and time stays frozen.
-        savedTimeScale = Time.timeScale;
+        // Stored before zeroing, when the menu opens, so the resume buttons bring back the earlier
+        // speed. If they run before any pause, the stored value is 0 and time stays frozen.
+        if (!gameObject.activeSelf)
+            savedTimeScale = Time.timeScale;
         Time.timeScale = 0;
         gameObject.SetActive(true);
     }

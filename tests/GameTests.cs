@@ -257,6 +257,7 @@ public class GameTests
         var ads = AdsShown();
         Assert.Contains("timeScale=0 music=on panels=" + menu + " ", Game.Run("key Escape"));
         Assert.Equal(ads + adsOnShow, AdsShown());
+        Assert.Contains("timeScale=1 music=on panels= ", Game.Run("click " + script + "resumeGame"));
         Game.Run("click " + script + "exitGame");
         Assert.True(Application.hasQuit);
     }
