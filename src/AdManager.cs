@@ -19,16 +19,9 @@ public class AdManager : MonoBehaviour{
 
 		if (!PlayerPrefs.HasKey ("background")) {
 			PlayerPrefs.SetInt ("background", 1);
-			PlayerPrefs.SetInt ("background", 0);
-			PlayerPrefs.SetInt ("background", 1);
-			PlayerPrefs.SetInt ("background", 0);
-			PlayerPrefs.SetInt ("background", 1);
 		}
 
 		if (!PlayerPrefs.HasKey ("sound")) {
-			PlayerPrefs.SetInt ("sound", 1);
-			PlayerPrefs.SetInt ("sound", 0);
-			PlayerPrefs.SetInt ("sound", 0);
 			PlayerPrefs.SetInt ("sound", 1);
 		}
 
