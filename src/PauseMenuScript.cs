@@ -4,11 +4,6 @@ using UnityEngine.SceneManagement;
 
 public class PauseMenuScript : MonoBehaviour{
 	
-    public PauseMenuScript()
-    {
-    }
-
-
     // Use this for initialization
     void Start () {
 		
