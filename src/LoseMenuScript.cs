@@ -30,14 +30,14 @@ public class LoseMenuScript : MonoBehaviour
 	{
 		AdManager.Instance.ShowVideo();
 		Time.timeScale = savedTimeScale;
-		Application.LoadLevel("SCENE1_Main_Menu");
+		Application.LoadLevel(Constants.SCENE_MAIN_MENU);
 	}
 	
 	public void restartGame()
 	{
 		AdManager.Instance.ShowVideo();
 		Time.timeScale = savedTimeScale;
-		Application.LoadLevel("SCENE4_Football_Match");
+		Application.LoadLevel(Constants.SCENE_FOOTBALL_MATCH);
 	}
 	
 	public void exitGame()

@@ -46,7 +46,7 @@ public class MainMenuScript : MonoBehaviour {
 	}
 
 	public void launchGame(){
-		Application.LoadLevel("SCENE2_Select_Player");
+		Application.LoadLevel(Constants.SCENE_SELECT_PLAYER);
 	}
 
 	public void SettingsMenuShow(){

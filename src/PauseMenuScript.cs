@@ -24,14 +24,14 @@ public class PauseMenuScript : MonoBehaviour{
 	//Main Menu Button Click
 	public void goToMainMenu() {
         Time.timeScale = 1;
-        Application.LoadLevel("SCENE1_Main_Menu");
+        Application.LoadLevel(Constants.SCENE_MAIN_MENU);
 
     }
 	
 	//Restart Button Click
 	public void restartGame() {
         Time.timeScale = 1;
-        Application.LoadLevel("SCENE4_Football_Match");
+        Application.LoadLevel(Constants.SCENE_FOOTBALL_MATCH);
     }
 	
 	//Exit Button Click
